@@ -63,8 +63,8 @@ namespace Ixlelin.UserPanel
 			_DataPermission.ZZLiveBlock			= this.ZZLiveBlock;
 			_DataPermission.Trans					= this.Trans;
 			// Header-table data rights are loaded up front. Verify and the lookups later point
-			// TABLE_NAME at other tables, so AddNew sets it back to CQTHDTM before reading the
-			// security codes.
+			// TABLE_NAME at other tables, so AddNew and Update set it back to CQTHDTM before
+			// reading the security codes or the update rule.
 			_DataPermission.TABLE_NAME			= "CQTHDTM";
 			_DataPermission.ZZLOGON_ID				= this.ZZLOGON_ID;			
 			_DataPermission.DataAccessRight();
@@ -706,6 +706,7 @@ namespace Ixlelin.UserPanel
 					for (int nLOOKUP_COLUMN = 0; nLOOKUP_COLUMN < aLOOKUP_COLUMN_NAME.Length; nLOOKUP_COLUMN++)
 					{
 						string sColumnName						= aLOOKUP_COLUMN_NAME[nLOOKUP_COLUMN].Trim();
+						sColumnName								= sColumnName.Substring(sColumnName.IndexOf('.') + 1);
 						// Only names that match a public property of CQTHDTMEntity
 						// (case-insensitive) take part. Unknown names are silently ignored, and if
 						// none match, the lookup runs with no filter.
@@ -1006,6 +1007,7 @@ namespace Ixlelin.UserPanel
 			objRetrieveEntity					= new CriteriaRetrieve(typeof(CQTHDTMEntity));
 			objCondition						= objRetrieveEntity.NewCondition();
 			objCondition.Equals("CQT_NO", _Entity.CQT_NO);
+			_DataPermission.TABLE_NAME			= "CQTHDTM";
 			_DataPermission.UpdateCondition(objCondition);
 
 			EntityObject objOObjectEntity			= Trans.RetrieveEntity(objRetrieveEntity);

@@ -269,6 +269,7 @@ namespace Ixlelin.UserPanel {
     //------NOTE------- This is web user interface event
     public override void OnInit(HttpContext objHttpContext) {
       _UID02801AV.OnInit(objHttpContext);
+      this.oWebWxfPanel = _UID02801AV.ZZWxfPanel;
 
       // This value is read from the view's state after OnInit, so the view must be initialised
       // first. DbName has to be set before Process opens the StreamContext.

@@ -1005,6 +1005,11 @@ public class UID02801AV
         set { objWebPanels = value; }
     }
 
+    public WebCellsPanel ZZWxfPanel
+    {
+        get { return _WebCellsPanel; }
+    }
+
     string _DbName = "";
     public string DbName
     {
