@@ -61,11 +61,16 @@ namespace UID02801A.Tests
     /// </summary>
     public String Request(IEnumerable<KeyValuePair<String, String>> oFields)
     {
+      return Request(new UID02801AUI(), oFields);
+    }
+
+    public String Request(IHttpHandler objHandler, IEnumerable<KeyValuePair<String, String>> oFields)
+    {
       String cQuery = String.Join("&", oFields.Select(oField => HttpUtility.UrlEncode(oField.Key) + "=" + HttpUtility.UrlEncode(oField.Value)));
       StringWriter oWriter = new StringWriter();
       HttpContext oContext = new HttpContext(new HttpRequest("UID02801A.aspx", "http://127.0.0.1/UID02801A.aspx", cQuery), new HttpResponse(oWriter));
       HttpContext.Current = oContext;
-      new UID02801AUI().ProcessRequest(oContext);
+      objHandler.ProcessRequest(oContext);
       oContext.Response.Flush();
       return oWriter.ToString();
     }
