@@ -273,6 +273,17 @@ namespace UID02801A.Tests
     {
       UID02801AE oNew = NewQuotation();
       Assert.Equal("", Errors(Run("ADMIN", objModel => objModel.AddNew(oNew))));
+
+      // As UID02801AUI.Process does: a thrown LogisticException rolls back what came before it.
+      UID02801AE oAgain = NewQuotation();
+      UID02801AE oPosted = Retrieve("", "CQ1000002");
+      StreamContext objTrans;
+      UID02801AM objAction = _Screen.Model("ADMIN", out objTrans);
+      Assert.Equal("", Errors(objAction.AddNew(oAgain)));
+      Assert.Throws<LogisticException>(() => objAction.Update(oPosted));
+      objTrans.RollBack();
+      objTrans.Commit();
+      objTrans.Close();
       Assert.Equal("0|5", _Screen.Scalar("SELECT COUNT(*) FROM CQTHDTM WHERE CQT_NO = 'CQ1000006'") + "|" + _Screen.Scalar("SELECT LAST_NO FROM ZZKEYTM"));
     }
   }

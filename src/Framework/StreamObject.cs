@@ -330,12 +330,12 @@ namespace Dot.StreamObject
     internal void Fill(List<String> oNames, Object[] oRow)
     {
       Dictionary<String, PropertyInfo> oColumns = Columns(GetType());
+      XConvert oConvert = new XConvert();
       for (int i = 0; i < oNames.Count; i++)
       {
         PropertyInfo oProperty;
         if (!oColumns.TryGetValue(oNames[i], out oProperty)) { continue; }
         String cText = XConvert.Text(oRow[i]);
-        XConvert oConvert = new XConvert();
         if (oProperty.PropertyType == typeof(Int32)) { oProperty.SetValue(this, oConvert.ToInt(cText), null); }
         else if (oProperty.PropertyType == typeof(Decimal)) { oProperty.SetValue(this, oConvert.ToDecimal(cText), null); }
         else if (oProperty.PropertyType == typeof(DateTime)) { oProperty.SetValue(this, oRow[i] is DateTime ? (DateTime)oRow[i] : oConvert.ToDateTime(cText), null); }

@@ -513,13 +513,13 @@ namespace Ixlelin.Framework.UI
     }
 
 
-    internal void Render(HtmlTextWriter objTextWriter, StreamContext objTrans)
+    internal void Render(HtmlTextWriter objTextWriter)
     {
       objTextWriter.Write("<div class=\"ZZLookup\"><input type=\"text\" name=\"Txt_Quick_Lookup\" id=\"Txt_Quick_Lookup\" value=\"{0}\"/>", HttpUtility.HtmlAttributeEncode(this._Text));
       if (this._XWebOption != null) { this._XWebOption.Render(objTextWriter); }
       WebBrowser objWebBrowser = new WebBrowser();
       objWebBrowser.UGET_CODE = this._UGET_CODE;
-      objWebBrowser.Render(objTextWriter, "Txt_Quick_Lookup", objTrans);
+      objWebBrowser.Render(objTextWriter, "Txt_Quick_Lookup", this._Trans);
       objTextWriter.Write("</div>");
     }
   }
@@ -1206,7 +1206,7 @@ function RefreshData(code, mode, box) {
       }
       this._Panels.Render(objTextWriter);
       this._WebBTNS.Render(objTextWriter, this._VIEW_STATUS_CODE);
-      if (this._WebLookup != null) { this._WebLookup.Render(objTextWriter, this._Trans); }
+      if (this._WebLookup != null) { this._WebLookup.Render(objTextWriter); }
       objTextWriter.Write("<ul class=\"ZZErrors\">");
       foreach (LogisticException oException in this._Exceptions)
       {
