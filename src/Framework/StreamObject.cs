@@ -621,7 +621,6 @@ namespace Dot.StreamObject
 
     public Object this[String cName]
     {
-      get { return this._Current[this._Index[cName]]; }
       set { this._Current[this._Index[cName]] = value; }
     }
 
