@@ -574,9 +574,8 @@ namespace Ixlelin.UserPanel
 
 			QueryRows objQueryRows				= new QueryRows(Trans);
 			objQueryRows.CommandText			= oZZQLite.SQLStatement;
-			// The reader itself is also capped at 10 rows. That cap applies on top of the
-			// statement limit above.
-			objQueryRows.Top					= 10;
+			// The reader reads up to the statement's limit, the extra row included.
+			objQueryRows.Top					= objZZSQLStatement.Restrict;
 			objQueryRows.Open();
 			
 			Wxf objWxf							= new Wxf();

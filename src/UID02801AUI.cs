@@ -253,6 +253,7 @@ namespace Ixlelin.UserPanel {
           ZZTrace.Error(ZFILE_NAME, oException2);
         }
       } catch (Exception oException1) {
+        this._UID02801AV.Exceptions.Add(new LogisticException("UID02801A", oException1.Message));
         ZZTrace.Error(ZFILE_NAME, oException1);
         try {
           base.Trans.RollBack();

@@ -254,7 +254,7 @@ namespace UID02801A.Tests
       Assert.Equal(ZZGeneral.Base64Encoder("CQT_NO=CQ1000001"), objWxf.Keys[0]);
 
       for (int i = 6; i <= 13; i++) { _Screen.Sql("INSERT INTO CQTHDTM (CQT_NO) VALUES ('CQ10000" + i.ToString("00") + "')"); }
-      Assert.Equal(10, Run("ADMIN", objModel => objModel.Search(new XEventArgs { Top = 20 }, new UID02801AE())).Wxf.Rows.Count);
+      Assert.Equal(13, Run("ADMIN", objModel => objModel.Search(new XEventArgs { Top = 20 }, new UID02801AE())).Wxf.Rows.Count);
       Assert.Equal(2, Run("ADMIN", objModel => objModel.Search(new XEventArgs { Top = 1 }, new UID02801AE())).Wxf.Rows.Count);
 
       Assert.Equal("UID02801A:NotAccessRight", Errors(Run("NOBODY", objModel => objModel.Search(new XEventArgs(), new UID02801AE()))));

@@ -119,6 +119,13 @@ namespace UID02801A.Tests
       String cPage = _Screen.Click(_Screen.Open("LB-ADMIN"), "DELETE");
       Assert.Equal("CQ1000002", Screen.Box(cPage, "Txt_CQTHDTM_CQT_NO"));
       Assert.Equal("0", _Screen.Scalar("SELECT COUNT(*) FROM CQTHDTM WHERE CQT_NO = 'CQ1000001'"));
+
+      // A database failure inside the handler is shown, and the header's delete is rolled back.
+      _Screen.Sql("CREATE TRIGGER CQTMITM_KEEP BEFORE DELETE ON CQTMITM BEGIN SELECT RAISE(ABORT, 'rows locked'); END");
+      String cFailed = _Screen.Click(_Screen.Open("LB-ADMIN", "lnk_CQTHDTM_CQT_NO", "CQ1000003"), "DELETE");
+      Assert.Contains("rows locked", cFailed);
+      Assert.Equal("CQ1000003", Screen.Box(cFailed, "Txt_CQTHDTM_CQT_NO"));
+      Assert.Equal("1", _Screen.Scalar("SELECT COUNT(*) FROM CQTHDTM WHERE CQT_NO = 'CQ1000003'"));
     }
 
     [Fact]
