@@ -322,7 +322,7 @@ public class UID02801AV
             objCQTHDTM_CQT_NO.NEW_LINE = true;
             objCQTHDTM_CQT_NO.NEW_CELL = true;
             objCQTHDTM_CQT_NO.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_CQT_NO);
+            oXForm.AddObject(objCQTHDTM_CQT_NO);
 
             objCQTHDTM_ODTP_XREV.Name = "Txt_CQTHDTM_ODTP_XREV";
             objCQTHDTM_ODTP_XREV.OnBlurEvents = "";
@@ -338,7 +338,7 @@ public class UID02801AV
             objCQTHDTM_ODTP_XREV.NEW_LINE = false;
             objCQTHDTM_ODTP_XREV.NEW_CELL = true;
             objCQTHDTM_ODTP_XREV.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_ODTP_XREV);
+            oXForm.AddObject(objCQTHDTM_ODTP_XREV);
 
             objCQTHDTM_ODTP_STATUS.Name = "Txt_CQTHDTM_ODTP_STATUS";
             objCQTHDTM_ODTP_STATUS.OnBlurEvents = "";
@@ -354,7 +354,7 @@ public class UID02801AV
             objCQTHDTM_ODTP_STATUS.NEW_LINE = false;
             objCQTHDTM_ODTP_STATUS.NEW_CELL = true;
             objCQTHDTM_ODTP_STATUS.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_ODTP_STATUS);
+            oXForm.AddObject(objCQTHDTM_ODTP_STATUS);
 
             objCQTHDTM_ODTP_CODE.Name = "Txt_CQTHDTM_ODTP_CODE";
             objCQTHDTM_ODTP_CODE.OnBlurEvents = "";
@@ -373,7 +373,7 @@ public class UID02801AV
             objCQTHDTM_ODTP_CODE.NEW_LINE = true;
             objCQTHDTM_ODTP_CODE.NEW_CELL = true;
             objCQTHDTM_ODTP_CODE.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_ODTP_CODE);
+            oXForm.AddObject(objCQTHDTM_ODTP_CODE);
             // Each browsable code follows the same pattern. The browser, the text box's UGET_CODE
             // and the first RefreshData argument all use one lookup code. ACTIVE_FIELD names the
             // column of the looked-up table whose value fills the box. Changing one of the three
@@ -401,7 +401,7 @@ public class UID02801AV
             objCQTHDTM_COMP_CODE.NEW_LINE = false;
             objCQTHDTM_COMP_CODE.NEW_CELL = true;
             objCQTHDTM_COMP_CODE.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_COMP_CODE);
+            oXForm.AddObject(objCQTHDTM_COMP_CODE);
             objCQTHDTM_COMP_CODE.Browser = objCQTHDTM_COMP_CODEBrw;
             objCQTHDTM_COMP_CODEBrw.UGET_CODE = "COMP_CODE";
             objCQTHDTM_COMP_CODEBrw.Data_Viewer = "";
@@ -426,7 +426,7 @@ public class UID02801AV
             objCQTHDTM_SALES_CODE.NEW_LINE = false;
             objCQTHDTM_SALES_CODE.NEW_CELL = true;
             objCQTHDTM_SALES_CODE.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_SALES_CODE);
+            oXForm.AddObject(objCQTHDTM_SALES_CODE);
             objCQTHDTM_SALES_CODE.Browser = objCQTHDTM_SALES_CODEBrw;
             objCQTHDTM_SALES_CODEBrw.UGET_CODE = "SALES_CODE";
             objCQTHDTM_SALES_CODEBrw.Data_Viewer = "";
@@ -448,7 +448,7 @@ public class UID02801AV
             objCQTHDTM_CUS_CODE.NEW_LINE = true;
             objCQTHDTM_CUS_CODE.NEW_CELL = true;
             objCQTHDTM_CUS_CODE.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_CUS_CODE);
+            oXForm.AddObject(objCQTHDTM_CUS_CODE);
             objCQTHDTM_CUS_CODE.Browser = objCQTHDTM_CUS_CODEBrw;
             objCQTHDTM_CUS_CODEBrw.UGET_CODE = "BXD20038A";
             objCQTHDTM_CUS_CODEBrw.Data_Viewer = "";
@@ -479,7 +479,7 @@ public class UID02801AV
             objVARIABLE_BPN_NAME01.NEW_LINE = false;
             objVARIABLE_BPN_NAME01.NEW_CELL = true;
             objVARIABLE_BPN_NAME01.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objVARIABLE_BPN_NAME01);
+            oXForm.AddObject(objVARIABLE_BPN_NAME01);
 
             objCQTHDTM_PAY_CODE.Name = "Txt_CQTHDTM_PAY_CODE";
             objCQTHDTM_PAY_CODE.OnBlurEvents = "";
@@ -495,7 +495,7 @@ public class UID02801AV
             objCQTHDTM_PAY_CODE.NEW_LINE = true;
             objCQTHDTM_PAY_CODE.NEW_CELL = true;
             objCQTHDTM_PAY_CODE.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_PAY_CODE);
+            oXForm.AddObject(objCQTHDTM_PAY_CODE);
             objCQTHDTM_PAY_CODE.Browser = objCQTHDTM_PAY_CODEBrw;
             objCQTHDTM_PAY_CODEBrw.UGET_CODE = "PAY_CODE";
             objCQTHDTM_PAY_CODEBrw.Data_Viewer = "";
@@ -520,7 +520,7 @@ public class UID02801AV
             objCQTHDTM_CQT_REQ_DATE.NEW_CELL = true;
             objCQTHDTM_CQT_REQ_DATE.LINE_REVEAL = false;
             objCQTHDTM_CQT_REQ_DATE.Title = _Captions.Caption("lbl_Date_Column_Title");
-            oXForm.AddObject((AComponent)objCQTHDTM_CQT_REQ_DATE);
+            oXForm.AddObject(objCQTHDTM_CQT_REQ_DATE);
 
             objCQTHDTM_CCY_CODE.Name = "Txt_CQTHDTM_CCY_CODE";
             objCQTHDTM_CCY_CODE.OnBlurEvents = "";
@@ -537,7 +537,7 @@ public class UID02801AV
             objCQTHDTM_CCY_CODE.NEW_LINE = false;
             objCQTHDTM_CCY_CODE.NEW_CELL = true;
             objCQTHDTM_CCY_CODE.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_CCY_CODE);
+            oXForm.AddObject(objCQTHDTM_CCY_CODE);
             objCQTHDTM_CCY_CODE.Browser = objCQTHDTM_CCY_CODEBrw;
             objCQTHDTM_CCY_CODEBrw.UGET_CODE = "BXD20039A";
             objCQTHDTM_CCY_CODEBrw.Data_Viewer = "";
@@ -559,7 +559,7 @@ public class UID02801AV
             objCQTHDTM_PTERM_CODE.NEW_LINE = true;
             objCQTHDTM_PTERM_CODE.NEW_CELL = true;
             objCQTHDTM_PTERM_CODE.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_PTERM_CODE);
+            oXForm.AddObject(objCQTHDTM_PTERM_CODE);
             objCQTHDTM_PTERM_CODE.Browser = objCQTHDTM_PTERM_CODEBrw;
             objCQTHDTM_PTERM_CODEBrw.UGET_CODE = "PTERM_CODE";
             objCQTHDTM_PTERM_CODEBrw.Data_Viewer = "";
@@ -584,7 +584,7 @@ public class UID02801AV
             objCQTHDTM_EXPIRY_DATE.NEW_CELL = true;
             objCQTHDTM_EXPIRY_DATE.LINE_REVEAL = false;
             objCQTHDTM_EXPIRY_DATE.Title = _Captions.Caption("lbl_Date_Column_Title");
-            oXForm.AddObject((AComponent)objCQTHDTM_EXPIRY_DATE);
+            oXForm.AddObject(objCQTHDTM_EXPIRY_DATE);
 
             objCQTHDTM_XCHG_RATE.Name = "Txt_CQTHDTM_XCHG_RATE";
             objCQTHDTM_XCHG_RATE.OnBlurEvents = "";
@@ -602,7 +602,7 @@ public class UID02801AV
             objCQTHDTM_XCHG_RATE.NEW_LINE = false;
             objCQTHDTM_XCHG_RATE.NEW_CELL = true;
             objCQTHDTM_XCHG_RATE.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_XCHG_RATE);
+            oXForm.AddObject(objCQTHDTM_XCHG_RATE);
 
             objCQTHDTM_SVIA_CODE.Name = "Txt_CQTHDTM_SVIA_CODE";
             objCQTHDTM_SVIA_CODE.OnBlurEvents = "";
@@ -618,7 +618,7 @@ public class UID02801AV
             objCQTHDTM_SVIA_CODE.NEW_LINE = true;
             objCQTHDTM_SVIA_CODE.NEW_CELL = true;
             objCQTHDTM_SVIA_CODE.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_SVIA_CODE);
+            oXForm.AddObject(objCQTHDTM_SVIA_CODE);
             objCQTHDTM_SVIA_CODE.Browser = objCQTHDTM_SVIA_CODEBrw;
             objCQTHDTM_SVIA_CODEBrw.UGET_CODE = "SVIA_CODE";
             objCQTHDTM_SVIA_CODEBrw.Data_Viewer = "";
@@ -640,7 +640,7 @@ public class UID02801AV
             objCQTHDTM_DELY_CODE.NEW_LINE = false;
             objCQTHDTM_DELY_CODE.NEW_CELL = true;
             objCQTHDTM_DELY_CODE.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_DELY_CODE);
+            oXForm.AddObject(objCQTHDTM_DELY_CODE);
             objCQTHDTM_DELY_CODE.Browser = objCQTHDTM_DELY_CODEBrw;
             objCQTHDTM_DELY_CODEBrw.UGET_CODE = "DELY_CODE";
             objCQTHDTM_DELY_CODEBrw.Data_Viewer = "";
@@ -663,7 +663,7 @@ public class UID02801AV
             objCQTHDTM_CQT_ODTP_RMKS.NEW_LINE = true;
             objCQTHDTM_CQT_ODTP_RMKS.NEW_CELL = true;
             objCQTHDTM_CQT_ODTP_RMKS.LINE_REVEAL = false;
-            oXForm.AddObject((AComponent)objCQTHDTM_CQT_ODTP_RMKS);
+            oXForm.AddObject(objCQTHDTM_CQT_ODTP_RMKS);
 
 
 
@@ -727,9 +727,9 @@ public class UID02801AV
 
             // Custom field controls are kept in _ZZCDFElect as well as on the form, so they can be
             // reached apart from the fixed fields.
-            _ZZCDFElect.Add((AComponent)cmpCDF);
+            _ZZCDFElect.Add(cmpCDF);
 
-            oXForm.AddObject((AComponent)cmpCDF);
+            oXForm.AddObject(cmpCDF);
         }
 
 
@@ -745,46 +745,46 @@ public class UID02801AV
             objCQTHDTM_USECURITY_CODE1.NEW_LINE = true;
             objCQTHDTM_USECURITY_CODE1.Name = "Txt_CQTHDTM_USECURITY_CODE1";
             objCQTHDTM_USECURITY_CODE1.Caption = _Captions.Caption(UID_CODE, "lbl_USECURITY_CODE1");
-            oXForm.AuthObject((AComponent)objCQTHDTM_USECURITY_CODE1);
+            oXForm.AuthObject(objCQTHDTM_USECURITY_CODE1);
             objCQTHDTM_USECURITY_CODE2.Name = "Txt_CQTHDTM_USECURITY_CODE2";
             objCQTHDTM_USECURITY_CODE2.Caption = _Captions.Caption(UID_CODE, "lbl_USECURITY_CODE2");
-            oXForm.AuthObject((AComponent)objCQTHDTM_USECURITY_CODE2);
+            oXForm.AuthObject(objCQTHDTM_USECURITY_CODE2);
             objCQTHDTM_USECURITY_CODE3.NEW_LINE = true;
             objCQTHDTM_USECURITY_CODE3.Name = "Txt_CQTHDTM_USECURITY_CODE3";
             objCQTHDTM_USECURITY_CODE3.Caption = _Captions.Caption(UID_CODE, "lbl_USECURITY_CODE3");
-            oXForm.AuthObject((AComponent)objCQTHDTM_USECURITY_CODE3);
+            oXForm.AuthObject(objCQTHDTM_USECURITY_CODE3);
             objCQTHDTM_USECURITY_CODE4.Name = "Txt_CQTHDTM_USECURITY_CODE4";
             objCQTHDTM_USECURITY_CODE4.Caption = _Captions.Caption(UID_CODE, "lbl_USECURITY_CODE4");
-            oXForm.AuthObject((AComponent)objCQTHDTM_USECURITY_CODE4);
+            oXForm.AuthObject(objCQTHDTM_USECURITY_CODE4);
             objCQTHDTM_USECURITY_CODE5.NEW_LINE = true;
             objCQTHDTM_USECURITY_CODE5.Name = "Txt_CQTHDTM_USECURITY_CODE5";
             objCQTHDTM_USECURITY_CODE5.Caption = _Captions.Caption(UID_CODE, "lbl_USECURITY_CODE5");
-            oXForm.AuthObject((AComponent)objCQTHDTM_USECURITY_CODE5);
+            oXForm.AuthObject(objCQTHDTM_USECURITY_CODE5);
             objCQTHDTM_USECURITY_CODE6.Name = "Txt_CQTHDTM_USECURITY_CODE6";
             objCQTHDTM_USECURITY_CODE6.Caption = _Captions.Caption(UID_CODE, "lbl_USECURITY_CODE6");
-            oXForm.AuthObject((AComponent)objCQTHDTM_USECURITY_CODE6);
+            oXForm.AuthObject(objCQTHDTM_USECURITY_CODE6);
             objCQTHDTM_USECURITY_RIGHT.NEW_LINE = true;
             objCQTHDTM_USECURITY_RIGHT.Name = "Txt_CQTHDTM_USECURITY_RIGHT";
             objCQTHDTM_USECURITY_RIGHT.Caption = _Captions.Caption(UID_CODE, "lbl_USECURITY_RIGHT");
-            oXForm.AuthObject((AComponent)objCQTHDTM_USECURITY_RIGHT);
+            oXForm.AuthObject(objCQTHDTM_USECURITY_RIGHT);
             objCQTHDTM_USTAGE_CODE.NEW_LINE = false;
             objCQTHDTM_USTAGE_CODE.Name = "Txt_CQTHDTM_USTAGE_CODE";
             objCQTHDTM_USTAGE_CODE.Caption = _Captions.Caption(UID_CODE, "lbl_USTAGE_CODE");
-            oXForm.AuthObject((AComponent)objCQTHDTM_USTAGE_CODE);
+            oXForm.AuthObject(objCQTHDTM_USTAGE_CODE);
             objCQTHDTM_UZADD_DATE.NEW_LINE = true;
             objCQTHDTM_UZADD_DATE.Name = "Txt_CQTHDTM_UZADD_DATE";
             objCQTHDTM_UZADD_DATE.Caption = _Captions.Caption(UID_CODE, "lbl_UZADD_DATE");
-            oXForm.AuthObject((AComponent)objCQTHDTM_UZADD_DATE);
+            oXForm.AuthObject(objCQTHDTM_UZADD_DATE);
             objCQTHDTM_UZADD_USER.Name = "Txt_CQTHDTM_UZADD_USER";
             objCQTHDTM_UZADD_USER.Caption = _Captions.Caption(UID_CODE, "lbl_UZADD_USER");
-            oXForm.AuthObject((AComponent)objCQTHDTM_UZADD_USER);
+            oXForm.AuthObject(objCQTHDTM_UZADD_USER);
             objCQTHDTM_UZCHG_DATE.NEW_LINE = true;
             objCQTHDTM_UZCHG_DATE.Name = "Txt_CQTHDTM_UZCHG_DATE";
             objCQTHDTM_UZCHG_DATE.Caption = _Captions.Caption(UID_CODE, "lbl_UZCHG_DATE");
-            oXForm.AuthObject((AComponent)objCQTHDTM_UZCHG_DATE);
+            oXForm.AuthObject(objCQTHDTM_UZCHG_DATE);
             objCQTHDTM_UZCHG_USER.Name = "Txt_CQTHDTM_UZCHG_USER";
             objCQTHDTM_UZCHG_USER.Caption = _Captions.Caption(UID_CODE, "lbl_UZCHG_USER");
-            oXForm.AuthObject((AComponent)objCQTHDTM_UZCHG_USER);
+            oXForm.AuthObject(objCQTHDTM_UZCHG_USER);
         
         }
 
@@ -807,7 +807,7 @@ public class UID02801AV
         objCQTHDTM_XUID_CODE.Name = "Txt_CQTHDTM_XUID_CODE";
         objCQTHDTM_XUID_CODE.Caption = _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
         objCQTHDTM_XUID_CODE.Text = "UID02801A";
-        oXForm.AuthObject((AComponent)objCQTHDTM_XUID_CODE);
+        oXForm.AuthObject(objCQTHDTM_XUID_CODE);
         _Captions.Caption(UID_CODE, "lbl_XUID_CODE");
 
         // Dependencies are processed after every fixed, custom and security field has been added,
@@ -883,7 +883,7 @@ public class UID02801AV
         }
 
         ZZBTNS cnAdvanceBTNS = new ZZBTNS();
-        cnAdvanceBTNS.BTNS_CODE = "ADVANCE" + ";" + "UID02801A"; ;
+        cnAdvanceBTNS.BTNS_CODE = "ADVANCE" + ";" + "UID02801A";
         cnAdvanceBTNS.UID_CODE = UID_CODE;
         cnAdvanceBTNS.BTN_CLASS_CODE = "PRINT";
         cnAdvanceBTNS.VIEW_STAGEU_CODE = ZZVIEW_STAGEU_CODE;
