@@ -405,13 +405,13 @@ namespace Ixlelin.UserPanel
 				objCondition					                        = objRetrieveEntity2.NewCondition();
 				objCondition.Equals("CQT_NO", _Entity.CQT_NO);
 
-				EntityObject objOObjecthEntity					        = Trans.RetrieveEntity(objRetrieveEntity2);
-				if (objOObjecthEntity != null)
+				EntityObject objEntityObject					        = Trans.RetrieveEntity(objRetrieveEntity2);
+				if (objEntityObject != null)
 				{
-					CQTHDTMEntity objOCQTHDTMEntity	                =   (CQTHDTMEntity)objOObjecthEntity;
+					CQTHDTMEntity objCQTHDTMEntity	                =   (CQTHDTMEntity)objEntityObject;
 					// Status "A" blocks any further change. The check throws, so the caller's
 					// transaction handling sees it, not the Exceptions list.
-					if (objOCQTHDTMEntity.ODTP_STATUS == "A")
+					if (objCQTHDTMEntity.ODTP_STATUS == "A")
 					{
 						throw new LogisticException("CQT_NO", "Posted", _Entity.CQT_NO);
 					}
@@ -582,11 +582,10 @@ namespace Ixlelin.UserPanel
 			objWxf.XDeclareStart();
 			// The grid columns must be declared in the same order as the query's attribute
 			// mappings. Values are read below by position (nColumn), not by name.
-			foreach(AttributeMapping oAttributeMapping in oZZQLite.AttributeMappings)
+			foreach(AttributeMapping objAttributeMapping in oZZQLite.AttributeMappings)
 			{
-				AttributeMapping objAttributeMapping = (AttributeMapping)oAttributeMapping;
 				objWxf.XDeclare(objAttributeMapping);
-			}//-- foreach(AttributeMapping oAttributeMapping in oZZQLite.AttributeMappings)
+			}//-- foreach(AttributeMapping objAttributeMapping in oZZQLite.AttributeMappings)
 			objWxf.XDeclareFinal();
 
 
@@ -600,9 +599,8 @@ namespace Ixlelin.UserPanel
 				objWxf.AddNew();
 
 				int nColumn								= 0;
-				foreach(AttributeMapping oAttributeMapping in oZZQLite.AttributeMappings)
+				foreach(AttributeMapping objAttributeMapping in oZZQLite.AttributeMappings)
 				{
-					AttributeMapping objAttributeMapping= (AttributeMapping)oAttributeMapping;
 					object objX						    =  objQueryRows[nColumn];
 
 					objWxf[objAttributeMapping.Name]	=  objX;
@@ -623,7 +621,7 @@ namespace Ixlelin.UserPanel
 						objPK_DATA					    += ZZGeneral.Base64Encoder(objAttributeMapping.ColumnName + "=" + objX);
 					}//-- if (objZZCOLUMN.PK_COLUMN_BIT == true)
 					nColumn++;
-				}//-- foreach(AttributeMapping oAttributeMapping in oZZQLite.AttributeMappings)
+				}//-- foreach(AttributeMapping objAttributeMapping in oZZQLite.AttributeMappings)
 
 				objWxf.PK_DATA							= objPK_DATA;
 				objWxf.Update();
@@ -778,7 +776,7 @@ namespace Ixlelin.UserPanel
 			} //-- if (objCQTHDTMEntities.Count == 0 && objEventArgs.UDEF_CODE == "NEXT")
 			else
 			{ 
-				CQTHDTMEntity objCQTHDTMEntity 									= (CQTHDTMEntity)objCQTHDTMEntities[0];
+				CQTHDTMEntity objCQTHDTMEntity 									= objCQTHDTMEntities[0];
 				ZZTrace.IXLELIN_DEBUG_LOG = true;
 				// Copies the stored header over the entity. Any unsaved edits on the screen are
 				// replaced.
@@ -1009,10 +1007,10 @@ namespace Ixlelin.UserPanel
 			_DataPermission.TABLE_NAME			= "CQTHDTM";
 			_DataPermission.UpdateCondition(objCondition);
 
-			EntityObject objOObjectEntity			= Trans.RetrieveEntity(objRetrieveEntity);
-			if (objOObjectEntity != null)
+			EntityObject objEntityObject			= Trans.RetrieveEntity(objRetrieveEntity);
+			if (objEntityObject != null)
 			{ 
-				CQTHDTMEntity objCQTHDTMEntity					= (CQTHDTMEntity)objOObjectEntity;
+				CQTHDTMEntity objCQTHDTMEntity					= (CQTHDTMEntity)objEntityObject;
 		
 				if (objCQTHDTMEntity.Verified)
 				{
@@ -1094,7 +1092,7 @@ namespace Ixlelin.UserPanel
 			else 
 			{
 				_Entity.Exceptions.Add(new LogisticException("CQT_NO", "DataNotFd"));
-			}//-- if (objOObjectEntity != null)
+			}//-- if (objEntityObject != null)
 
 			return _Entity;
 		}
@@ -1127,44 +1125,42 @@ namespace Ixlelin.UserPanel
 			objCondition.Equals("CQT_NO", _Entity.CQT_NO);
 			_DataPermission.DeleteCondition(objCondition);
 			
-			EntityObject objOObjectEntity					= Trans.RetrieveEntity(objRetrieveEntity);
-			if (objOObjectEntity != null)
+			EntityObject objEntityObject					= Trans.RetrieveEntity(objRetrieveEntity);
+			if (objEntityObject != null)
 			{
-				if (objOObjectEntity.Verified)
+				if (objEntityObject.Verified)
 				{
 				                // The header is removed first. The child rows are then found by
 				                // CQT_NO alone, with no data-access condition on those tables. A
 				                // header with no child rows is still deleted.
-				                Trans.DeleteEntity(objOObjectEntity);
+				                Trans.DeleteEntity(objEntityObject);
 				                objRetrieveEntity				= new CriteriaRetrieve(typeof(CQTDTLMEntity));
                                                 objCondition					= objRetrieveEntity.NewCondition();
                                                 objCondition.Equals("CQT_NO", _Entity.CQT_NO);
-                                                List<EntityObject> objOObjectEntities = Trans.RetrieveEntitys(objRetrieveEntity);
-                                                for(int i=0; i<objOObjectEntities.Count; i++)
+                                                List<EntityObject> objCQTDTLMEntities = Trans.RetrieveEntitys(objRetrieveEntity);
+                                                for(int i=0; i<objCQTDTLMEntities.Count; i++)
                                                 {
-	                                                CQTDTLMEntity objCQTDTLMEntity = (CQTDTLMEntity)objOObjectEntities[i];
-	                                                Trans.DeleteEntity(objCQTDTLMEntity);
+	                                                Trans.DeleteEntity(objCQTDTLMEntities[i]);
                                                 }
 				                this.objRetrieveEntity				= new CriteriaRetrieve(typeof(CQTMITMEntity));
 				                objCondition					= objRetrieveEntity.NewCondition();
 				                objCondition.Equals("CQT_NO", _Entity.CQT_NO);
-				                List<EntityObject> objEntities = Trans.RetrieveEntitys(objRetrieveEntity);
-                                                for(int i=0; i<objEntities.Count; i++)
+				                List<EntityObject> objCQTMITMEntities = Trans.RetrieveEntitys(objRetrieveEntity);
+                                                for(int i=0; i<objCQTMITMEntities.Count; i++)
                                                 {
-	                                                CQTMITMEntity objCQTMITMEntity = (CQTMITMEntity)objEntities[i];
-	                                                Trans.DeleteEntity(objCQTMITMEntity);
+	                                                Trans.DeleteEntity(objCQTMITMEntities[i]);
                                                 }
 				}
 				else
 				{
 					_Entity.Exceptions.Add(new LogisticException("CQT_NO", "DataNotFd"));
 					return _Entity;
-				}//-- if (objOObjectEntity.Verified)
-			}//-- if (objOObjectEntity != null)
+				}//-- if (objEntityObject.Verified)
+			}//-- if (objEntityObject != null)
 			else
 			{
 				_Entity.Exceptions.Add(new LogisticException("CQT_NO", "DataNotFd"));
-			}//-- if (objOObjectEntity != null)
+			}//-- if (objEntityObject != null)
 		
 
 			return _Entity;
