@@ -275,7 +275,6 @@ namespace Ixlelin.UserPanel {
       // This value is read from the view's state after OnInit, so the view must be initialised
       // first. DbName has to be set before Process opens the StreamContext.
       base.DbName = _UID02801AV.DbName;
-      base.DbName = _UID02801AV.DbName;
       base.ZZEventArgs = _UID02801AV.ZZEventArgs;
       base.ZZVIEW_STATUS_CODE = _UID02801AV.ZZVIEW_STATUS_CODE;
       this._UID02801AM.ZZLOGON_ID = _UID02801AV.ZZLOGON_ID;
